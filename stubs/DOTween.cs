@@ -1,0 +1,4 @@
+// Stand-in for DOTween: Billboard3DUIFollow imports the namespace and calls nothing in it.
+namespace DG.Tweening
+{
+}
