@@ -2,10 +2,24 @@
 // does, builds a small scene, hands its objects to a Lua script, runs about a second of frames
 // with a short pointer sequence, and prints what each component then shows.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using LuaInterface;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
+
+// A button of the scene: says when it is clicked.
+public class Button : MonoBehaviour, IPointerClickHandler
+{
+    public int clicks;
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        clicks++;
+        Debug.Log(name + " clicked");
+    }
+}
 
 public static class Example
 {
@@ -29,25 +43,70 @@ public static class Example
         return lua;
     }
 
+    // A click as the event system sends it: to the topmost graphic under the pointer or its parents.
+    public static void Click(Vector2 position)
+    {
+        PointerEventData data = new PointerEventData(EventSystem.current) { position = position };
+        List<RaycastResult> hits = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(data, hits);
+        if (hits.Count > 0) ExecuteEvents.ExecuteHierarchy(hits[0].gameObject, data, ExecuteEvents.pointerClickHandler);
+    }
+
     public static void Main(string[] args)
     {
         LuaState lua = StartLua();
 
-        new GameObject("Main Camera", typeof(Camera));
+        new GameObject("Main Camera", typeof(Camera)).transform.eulerAngles = new Vector3(30, 0, 0);
         LocalizeText title = Load<LocalizeText>("Title", c => c.UIKey = "title", typeof(RectTransform), typeof(Text));
         RawImage sheet = Load<RawImageAnimation>("Sheet", c => c.Fps = 24, typeof(RectTransform), typeof(RawImage)).GetComponent<RawImage>();
         lua["gameManager"] = new GameObject("GameManager").AddComponent<Manager>();
         lua["soundManager"] = new GameObject("SoundManager").AddComponent<Manager>();
+        Transform hero = new GameObject("Hero").transform;
+        Transform head = new GameObject("Head").transform;
+        head.position = new Vector3(0, 2, 0);
+        Billboard3DUIFollow nameplate = Load<Billboard3DUIFollow>("Nameplate", c => c.transform.parent = head);
+        CustomInputField nameField = Load<CustomInputField>("NameField", c => { c.characterLimit = 5; c.text = "ab中文cd"; });
+        InputField chatField = new GameObject("ChatField", typeof(InputField)).GetComponent<InputField>();
+        Load<InputLimit>("ChatLimit", c => c.inputField = chatField);
+        InputEventTrigger trigger = Load<InputEventTrigger>("Trigger", c => { });
+        Button guideButton = Load<Button>("GuideButton", c => ((RectTransform)c.transform).rect = new Rect(590, 335, 100, 50), typeof(RectTransform), typeof(RawImage));
+        GuideEventFilter guide = Load<GuideEventFilter>("Guide", c => ((RectTransform)c.transform).rect = new Rect(0, 0, Screen.width, Screen.height), typeof(RectTransform));
 
         lua.DoFile(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "main.lua"));
 
-        // About a second of frames; the pointer presses, drags, releases, clicks and scrolls.
+        nameplate.SetRoot(hero);
+        nameplate.Tween(0, 0, 1, 0.5f, 0.5f);
+        nameField.CheckLimit();
+        foreach (char c in "你好世界和平安宁abc")
+        {
+            char typed = chatField.onValidateInput(chatField.text, chatField.text.Length, c);
+            if (typed != '\0') chatField.text += typed;
+        }
+        trigger.AddEvent((int)EventTriggerType.PointerDown, lua.GetFunction("OnPointerDown"));
+        trigger.AddEvent((int)EventTriggerType.Drag, lua.GetFunction("OnDrag"));
+        trigger.AddEvent((int)EventTriggerType.PointerClick, lua.GetFunction("OnClick"));
+        trigger.AddEvent((int)EventTriggerType.Scroll, lua.GetFunction("OnScroll"));
+        guide.SetEventTarget(guideButton.gameObject);
+        guide.SetEventTargetHandler(lua.GetFunction("OnGuideTarget"));
+
+        // About a second of frames. The pointer presses at frame 5, drags 100 pixels right, releases
+        // at frame 16, clicks the guide's button at frames 25 and 26, and scrolls at frame 35.
         for (int frame = 0; frame < 60; frame++)
         {
+            if (frame == 5 || frame == 25) Input.SetMouseButton(0, true);
+            if (frame == 16 || frame == 26) Input.SetMouseButton(0, false);
+            Input.mousePosition = frame < 25 ? new Vector3(200 + 10 * Math.Clamp(frame - 5, 0, 10), 300, 0) : new Vector3(640, 360, 0);
+            if (frame == 26) Click(Input.mousePosition);
+            if (frame == 35) Input.mouseScrollDelta = new Vector2(0, 1);
+            if (frame == 40) head.position = new Vector3(5, 2, 0);
             Engine.Frame(1f / 60);
         }
 
         Console.WriteLine("LocalizeText: " + title.GetComponent<Text>().text);
         Console.WriteLine("RawImageAnimation uvRect at " + Time.time.ToString("F2") + " s: " + sheet.uvRect);
+        Console.WriteLine("Billboard3DUIFollow: at " + nameplate.transform.position + ", facing " + nameplate.transform.eulerAngles + ", offset (" + nameplate.X + ", " + nameplate.Y + ")");
+        Console.WriteLine("CustomInputField (limit 5): " + nameField.text);
+        Console.WriteLine("InputLimit (12): " + chatField.text);
+        Console.WriteLine("GuideEventFilter: " + guideButton.name + " clicked " + guideButton.clicks + " time(s)");
     }
 }

@@ -7,3 +7,12 @@ print("PlayFullScreenMovie: " .. tostring(Handheld.PlayFullScreenMovie("intro.mp
 Handheld.Vibrate()
 print("ActivityIndicatorStyle: " .. Handheld.GetActivityIndicatorStyle())
 print("PlayFullScreenMovie(): " .. select(2, pcall(Handheld.PlayFullScreenMovie)))
+
+-- InputEventTrigger's handlers: the host adds them for PointerDown, Drag, PointerClick and Scroll.
+function OnPointerDown(x, y) print(string.format("InputEventTrigger: down at (%g, %g)", x, y)) end
+function OnDrag(dx, dy) print(string.format("InputEventTrigger: drag (%g, %g)", dx, dy)) end
+function OnClick(x, y) print(string.format("InputEventTrigger: click at (%g, %g)", x, y)) end
+function OnScroll(y) print(string.format("InputEventTrigger: scroll %g", y)) end
+
+-- GuideEventFilter calls this once, when the guide's target is clicked.
+function OnGuideTarget() print("GuideEventFilter: the guide's target was clicked") end

@@ -117,7 +117,7 @@ public class Billboard3DUIFollow : MonoBehaviour
 
     public void TweenY(float y0, float y1, float t)
     {
-
+        Tween(X, y0, X, y1, t);
     }
 
     public void Tween(float x0, float y0, float x1, float y1, float t)
