@@ -43,6 +43,14 @@ public static class Example
         return lua;
     }
 
+    // A horizontal page view over a ScrollRect whose content holds the pages.
+    public static PageView Pages(int count)
+    {
+        RectTransform content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+        for (int i = 0; i < count; i++) new GameObject("Page" + i).transform.parent = content;
+        return Load<PageView>("PageView", c => c.GetComponent<ScrollRect>().content = content, typeof(ScrollRect));
+    }
+
     // A click as the event system sends it: to the topmost graphic under the pointer or its parents.
     public static void Click(Vector2 position)
     {
@@ -70,6 +78,9 @@ public static class Example
         Load<InputLimit>("ChatLimit", c => c.inputField = chatField);
         InputEventTrigger trigger = Load<InputEventTrigger>("Trigger", c => { });
         Button guideButton = Load<Button>("GuideButton", c => ((RectTransform)c.transform).rect = new Rect(590, 335, 100, 50), typeof(RectTransform), typeof(RawImage));
+        PageView pageView = Pages(4);
+        lua["pageView"] = pageView;
+        ScrollRect scroll = pageView.GetComponent<ScrollRect>();
         GuideEventFilter guide = Load<GuideEventFilter>("Guide", c => ((RectTransform)c.transform).rect = new Rect(0, 0, Screen.width, Screen.height), typeof(RectTransform));
 
         lua.DoFile(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "main.lua"));
@@ -95,6 +106,10 @@ public static class Example
         {
             if (frame == 5 || frame == 25) Input.SetMouseButton(0, true);
             if (frame == 16 || frame == 26) Input.SetMouseButton(0, false);
+            // The drag also scrolls the page view, as its ScrollRect and the event system would.
+            if (frame == 5) pageView.OnBeginDrag(new PointerEventData(EventSystem.current));
+            if (frame > 5 && frame < 16) scroll.horizontalNormalizedPosition -= 10f / (Screen.width * 3);
+            if (frame == 16) pageView.OnEndDrag(new PointerEventData(EventSystem.current));
             Input.mousePosition = frame < 25 ? new Vector3(200 + 10 * Math.Clamp(frame - 5, 0, 10), 300, 0) : new Vector3(640, 360, 0);
             if (frame == 26) Click(Input.mousePosition);
             if (frame == 35) Input.mouseScrollDelta = new Vector2(0, 1);
@@ -107,6 +122,7 @@ public static class Example
         Console.WriteLine("Billboard3DUIFollow: at " + nameplate.transform.position + ", facing " + nameplate.transform.eulerAngles + ", offset (" + nameplate.X + ", " + nameplate.Y + ")");
         Console.WriteLine("CustomInputField (limit 5): " + nameField.text);
         Console.WriteLine("InputLimit (12): " + chatField.text);
+        Console.WriteLine("PageView: at " + scroll.horizontalNormalizedPosition.ToString("F2"));
         Console.WriteLine("GuideEventFilter: " + guideButton.name + " clicked " + guideButton.clicks + " time(s)");
     }
 }

@@ -16,3 +16,8 @@ function OnScroll(y) print(string.format("InputEventTrigger: scroll %g", y)) end
 
 -- GuideEventFilter calls this once, when the guide's target is clicked.
 function OnGuideTarget() print("GuideEventFilter: the guide's target was clicked") end
+
+-- PageView: glides to the third of four pages; the host's drag then turns it.
+pageView.smooting = 8
+pageView.OnPageChanged = function(page) print("PageView: page " .. page) end
+pageView:pageTo(2)

@@ -7,5 +7,6 @@ public static class LuaBinder
     {
         ManagerWrap.Register(L);
         UnityEngine_HandheldWrap.Register(L);
+        PageViewWrap.Register(L);
     }
 }
