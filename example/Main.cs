@@ -64,7 +64,9 @@ public static class Example
     {
         LuaState lua = StartLua();
 
-        new GameObject("Main Camera", typeof(Camera)).transform.eulerAngles = new Vector3(30, 0, 0);
+        GameObject mainCamera = new GameObject("Main Camera", typeof(Camera));
+        mainCamera.transform.eulerAngles = new Vector3(30, 0, 0);
+        lua["panCamera"] = mainCamera.AddComponent<PanCamera>();
         LocalizeText title = Load<LocalizeText>("Title", c => c.UIKey = "title", typeof(RectTransform), typeof(Text));
         RawImage sheet = Load<RawImageAnimation>("Sheet", c => c.Fps = 24, typeof(RectTransform), typeof(RawImage)).GetComponent<RawImage>();
         lua["gameManager"] = new GameObject("GameManager").AddComponent<Manager>();
@@ -122,6 +124,7 @@ public static class Example
         Console.WriteLine("Billboard3DUIFollow: at " + nameplate.transform.position + ", facing " + nameplate.transform.eulerAngles + ", offset (" + nameplate.X + ", " + nameplate.Y + ")");
         Console.WriteLine("CustomInputField (limit 5): " + nameField.text);
         Console.WriteLine("InputLimit (12): " + chatField.text);
+        Console.WriteLine("PanCamera: the camera is at " + mainCamera.transform.position);
         Console.WriteLine("PageView: at " + scroll.horizontalNormalizedPosition.ToString("F2"));
         Console.WriteLine("GuideEventFilter: " + guideButton.name + " clicked " + guideButton.clicks + " time(s)");
     }

@@ -21,3 +21,7 @@ function OnGuideTarget() print("GuideEventFilter: the guide's target was clicked
 pageView.smooting = 8
 pageView.OnPageChanged = function(page) print("PageView: page " .. page) end
 pageView:pageTo(2)
+
+-- PanCamera: the main camera starts above the ground; the host's drag pans it.
+panCamera:SetCameraPosition({ x = 0, y = 10, z = -10 })
+print("PanCamera: canMove " .. tostring(panCamera.canMove))

@@ -8,5 +8,6 @@ public static class LuaBinder
         ManagerWrap.Register(L);
         UnityEngine_HandheldWrap.Register(L);
         PageViewWrap.Register(L);
+        PanCameraWrap.Register(L);
     }
 }

@@ -74,11 +74,13 @@ public class FoundationTests
         object[] r = lua.DoString(@"local H = UnityEngine.Handheld
             local function fails(f, ...) local ok, e = pcall(f, ...) return not ok and e end
             return fails(H.ClearShaderCache, 1), fails(H.PlayFullScreenMovie, {}),
-                fails(function() return m1 == H.New() end), H.PlayFullScreenMovie('after.mp4')");
+                fails(function() return m1 == H.New() end), fails(function() return PanCamera.canMove end),
+                H.PlayFullScreenMovie('after.mp4')");
         Assert.Equal("no overload for method takes '1' arguments", r[0]);
         Assert.Equal("bad argument #1 (string expected, got table)", r[1]);
         Assert.Contains("Unable to cast", (string)r[2]);
-        Assert.Equal(true, r[3]);
+        Assert.Contains("attempt to index canMove on a nil value", (string)r[3]);
+        Assert.Equal(true, r[4]);
         Assert.Throws<LuaException>(() => lua.DoString("error('from Lua')"));
     }
 }
