@@ -9,9 +9,29 @@ print("ActivityIndicatorStyle: " .. Handheld.GetActivityIndicatorStyle())
 print("PlayFullScreenMovie(): " .. select(2, pcall(Handheld.PlayFullScreenMovie)))
 
 -- InputEventTrigger's handlers: the host adds them for PointerDown, Drag, PointerClick and Scroll.
-function OnPointerDown(x, y) print(string.format("InputEventTrigger: down at (%g, %g)", x, y)) end
+-- With them, MicroPhoneInput records from the first press until a click, then plays the clip.
+local mic = MicroPhoneInput.getInstance()
+local recording = false
+
+function OnPointerDown(x, y)
+    print(string.format("InputEventTrigger: down at (%g, %g)", x, y))
+    if not recording and MicroPhoneInput.GetMicLength() then
+        mic:StartRecord()
+        recording = true
+    end
+end
+
 function OnDrag(dx, dy) print(string.format("InputEventTrigger: drag (%g, %g)", dx, dy)) end
-function OnClick(x, y) print(string.format("InputEventTrigger: click at (%g, %g)", x, y)) end
+
+function OnClick(x, y)
+    print(string.format("InputEventTrigger: click at (%g, %g)", x, y))
+    if recording then
+        mic:StopRecord()
+        recording = false
+        print(string.format("MicroPhoneInput: recorded %.2f s to %s", mic:GetAudioFromFileLenth(), mic:GetSaveFilePath()))
+        mic:PlayRecord()
+    end
+end
 function OnScroll(y) print(string.format("InputEventTrigger: scroll %g", y)) end
 
 -- GuideEventFilter calls this once, when the guide's target is clicked.

@@ -9,5 +9,6 @@ public static class LuaBinder
         UnityEngine_HandheldWrap.Register(L);
         PageViewWrap.Register(L);
         PanCameraWrap.Register(L);
+        MicroPhoneInputWrap.Register(L);
     }
 }
