@@ -51,6 +51,16 @@ public static class Example
         return Load<PageView>("PageView", c => c.GetComponent<ScrollRect>().content = content, typeof(ScrollRect));
     }
 
+    // A notice bar of the given width, its text a child of it.
+    public static NoticeController NoticeBar(float width, float speed)
+    {
+        GameObject text = new GameObject("NoticeText", typeof(RectTransform), typeof(Text));
+        NoticeController bar = Load<NoticeController>("NoticeBar", c => { c.noticeText = text.GetComponent<Text>(); c.speed = speed; }, typeof(RectTransform));
+        ((RectTransform)bar.transform).rect = new Rect(0, 680, width, 40);
+        text.transform.parent = bar.transform;
+        return bar;
+    }
+
     // A click as the event system sends it: to the topmost graphic under the pointer or its parents.
     public static void Click(Vector2 position)
     {
@@ -83,6 +93,8 @@ public static class Example
         PageView pageView = Pages(4);
         lua["pageView"] = pageView;
         ScrollRect scroll = pageView.GetComponent<ScrollRect>();
+        NoticeController notice = NoticeBar(300, 800);
+        lua["notice"] = notice;
         GuideEventFilter guide = Load<GuideEventFilter>("Guide", c => ((RectTransform)c.transform).rect = new Rect(0, 0, Screen.width, Screen.height), typeof(RectTransform));
 
         lua.DoFile(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "main.lua"));
@@ -117,6 +129,7 @@ public static class Example
             if (frame == 35) Input.mouseScrollDelta = new Vector2(0, 1);
             if (frame == 40) head.position = new Vector3(5, 2, 0);
             Engine.Frame(1f / 60);
+            if (frame % 15 == 0) Console.WriteLine("NoticeController shows \"" + notice.noticeText.text + "\" at x " + notice.noticeText.rectTransform.anchoredPosition.x.ToString("F0"));
         }
 
         Console.WriteLine("LocalizeText: " + title.GetComponent<Text>().text);
@@ -126,6 +139,7 @@ public static class Example
         Console.WriteLine("InputLimit (12): " + chatField.text);
         Console.WriteLine("PanCamera: the camera is at " + mainCamera.transform.position);
         Console.WriteLine("PageView: at " + scroll.horizontalNormalizedPosition.ToString("F2"));
+        Console.WriteLine("NoticeController: shows \"" + notice.noticeText.text + "\" once both notices have passed");
         Console.WriteLine("GuideEventFilter: " + guideButton.name + " clicked " + guideButton.clicks + " time(s)");
     }
 }

@@ -45,3 +45,8 @@ pageView:pageTo(2)
 -- PanCamera: the main camera starts above the ground; the host's drag pans it.
 panCamera:SetCameraPosition({ x = 0, y = 10, z = -10 })
 print("PanCamera: canMove " .. tostring(panCamera.canMove))
+
+-- NoticeController: two notices scroll through the bar, one after the other.
+notice:Init()
+notice:AddMessage("欢迎来到游戏")
+notice:AddMessage("Welcome")

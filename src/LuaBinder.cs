@@ -10,5 +10,6 @@ public static class LuaBinder
         PageViewWrap.Register(L);
         PanCameraWrap.Register(L);
         MicroPhoneInputWrap.Register(L);
+        NoticeControllerWrap.Register(L);
     }
 }
