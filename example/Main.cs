@@ -78,6 +78,9 @@ public static class Example
         mainCamera.transform.eulerAngles = new Vector3(30, 0, 0);
         lua["panCamera"] = mainCamera.AddComponent<PanCamera>();
         LocalizeText title = Load<LocalizeText>("Title", c => c.UIKey = "title", typeof(RectTransform), typeof(Text));
+        lua["titleText"] = title;
+        Text languageText = Load<LocalizatioLanguage>("StartLabel", c => c.KeyString = "start", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+        lua["language"] = languageText.GetComponent<LocalizatioLanguage>();
         RawImage sheet = Load<RawImageAnimation>("Sheet", c => c.Fps = 24, typeof(RectTransform), typeof(RawImage)).GetComponent<RawImage>();
         lua["gameManager"] = new GameObject("GameManager").AddComponent<Manager>();
         lua["soundManager"] = new GameObject("SoundManager").AddComponent<Manager>();
@@ -133,6 +136,7 @@ public static class Example
         }
 
         Console.WriteLine("LocalizeText: " + title.GetComponent<Text>().text);
+        Console.WriteLine("LocalizatioLanguage: " + languageText.text);
         Console.WriteLine("RawImageAnimation uvRect at " + Time.time.ToString("F2") + " s: " + sheet.uvRect);
         Console.WriteLine("Billboard3DUIFollow: at " + nameplate.transform.position + ", facing " + nameplate.transform.eulerAngles + ", offset (" + nameplate.X + ", " + nameplate.Y + ")");
         Console.WriteLine("CustomInputField (limit 5): " + nameField.text);

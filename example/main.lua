@@ -50,3 +50,10 @@ print("PanCamera: canMove " .. tostring(panCamera.canMove))
 notice:Init()
 notice:AddMessage("欢迎来到游戏")
 notice:AddMessage("Welcome")
+
+-- Localization: a LocalizatioLanguage text and the title follow a switch of language.
+language:SetKey("settings")
+print("LocalizatioLanguage: " .. language.KeyString .. " shows " .. DictManager.ParseText(language.KeyString))
+LocalizationManager.SwitchLanguage()
+LocalizationManager.InitValue(titleText)
+print("LocalizationManager: switched to " .. DictManager.Language .. "; the UI layer is " .. LocalizationManager.kUILayerName)

@@ -49,10 +49,10 @@ public class LocalizationManagerWrap
     {
         try
         {
-            // InitValue is static, so its one argument is the LocalizationText to fill, not a
+            // InitValue is static, so its one argument is the LocalizeText to fill, not a
             // manager instance.
             LuaInterface.ToLua.CheckArgsCount(L, 1);
-            LocalizationText arg0 = (LocalizationText)LuaInterface.ToLua.CheckObject<LocalizationText>(L, 1);
+            LocalizeText arg0 = (LocalizeText)LuaInterface.ToLua.CheckObject<LocalizeText>(L, 1);
             LocalizationManager.InitValue(arg0);
             return 0;
         }

@@ -11,5 +11,7 @@ public static class LuaBinder
         PanCameraWrap.Register(L);
         MicroPhoneInputWrap.Register(L);
         NoticeControllerWrap.Register(L);
+        LocalizationManagerWrap.Register(L);
+        LocalizatioLanguageWrap.Register(L);
     }
 }

@@ -20,3 +20,8 @@ local Texts = {
 function DictManager.ParseText(key)
     return Texts[DictManager.Language][key] or key
 end
+
+-- Moves to the other language.
+function DictManager.SwitchLanguage()
+    DictManager.Language = DictManager.Language == "Chinese" and "English" or "Chinese"
+end
