@@ -110,10 +110,10 @@ public static class Example
             char typed = chatField.onValidateInput(chatField.text, chatField.text.Length, c);
             if (typed != '\0') chatField.text += typed;
         }
-        trigger.AddEvent((int)EventTriggerType.PointerDown, lua.GetFunction("OnPointerDown"));
-        trigger.AddEvent((int)EventTriggerType.Drag, lua.GetFunction("OnDrag"));
-        trigger.AddEvent((int)EventTriggerType.PointerClick, lua.GetFunction("OnClick"));
-        trigger.AddEvent((int)EventTriggerType.Scroll, lua.GetFunction("OnScroll"));
+        // The handlers that the script defines.
+        foreach (var (evt, func) in new[] { (EventTriggerType.PointerDown, "OnPointerDown"), (EventTriggerType.Drag, "OnDrag"),
+            (EventTriggerType.PointerClick, "OnClick"), (EventTriggerType.Scroll, "OnScroll") })
+            if (lua.GetFunction(func) != null) trigger.AddEvent((int)evt, lua.GetFunction(func));
         guide.SetEventTarget(guideButton.gameObject);
         guide.SetEventTargetHandler(lua.GetFunction("OnGuideTarget"));
 

@@ -36,7 +36,7 @@ namespace LuaInterface
         public static object CheckObject(IntPtr L, int stackPos, Type type)
         {
             Lua lua = LuaDLL.State(L);
-            if (type.IsEnum && lua.IsInteger(stackPos)) return Enum.ToObject(type, lua.ToInteger(stackPos));
+            if (type.IsEnum && lua.IsNumber(stackPos)) return Enum.ToObject(type, (long)lua.ToNumber(stackPos));
             object o = ToObject(L, stackPos);
             if (lua.IsNil(stackPos) || type.IsInstanceOfType(o)) return o;
             throw ArgError(L, stackPos, type.FullName);
