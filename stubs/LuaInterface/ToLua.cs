@@ -74,12 +74,21 @@ namespace LuaInterface
             return (T)CheckObject(L, stackPos, typeof(T));
         }
 
+        // Pushes a field of the table at stackPos, read raw: no metamethod runs (it might raise).
+        static void RawField(IntPtr L, int stackPos, string name)
+        {
+            Lua lua = LuaDLL.State(L);
+            stackPos = lua.AbsIndex(stackPos);
+            if (!lua.IsTable(stackPos)) throw ArgError(L, stackPos, "table");
+            lua.PushString(name);
+            lua.RawGet(stackPos);
+        }
+
         // A field of the table at stackPos as a number.
         static float Field(IntPtr L, int stackPos, string name, float unset = 0f)
         {
             Lua lua = LuaDLL.State(L);
-            if (!lua.IsTable(stackPos)) throw ArgError(L, stackPos, "table");
-            lua.GetField(stackPos, name);
+            RawField(L, stackPos, name);
             float f = lua.IsNumber(-1) ? (float)lua.ToNumber(-1) : unset;
             lua.Pop(1);
             return f;
@@ -99,9 +108,8 @@ namespace LuaInterface
         {
             Lua lua = LuaDLL.State(L);
             stackPos = lua.AbsIndex(stackPos);
-            if (!lua.IsTable(stackPos)) throw ArgError(L, stackPos, "table");
-            lua.GetField(stackPos, "origin");
-            lua.GetField(stackPos, "direction");
+            RawField(L, stackPos, "origin");
+            RawField(L, stackPos, "direction");
             Ray ray = new Ray(ToVector3(L, -2), ToVector3(L, -1));
             lua.Pop(2);
             return ray;
