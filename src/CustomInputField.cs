@@ -31,6 +31,11 @@ public class CustomInputField : InputField
 
     public string GetSplitName(int checkType)
     {
+        // A characterLimit of 0 means no limit, so the text comes back whole.
+        if (characterLimit == 0)
+        {
+            return text;
+        }
         // Every character counts at least 1, so more than characterLimit+1 characters can never
         // fit. Longer text is cut before measuring.
         string temp = text.Substring(0, text.Length < characterLimit + 1 ? text.Length : characterLimit + 1);
@@ -50,7 +55,7 @@ public class CustomInputField : InputField
         {
             return SplitNameByUTF8(temp);
         }
-        // An unknown type gives an empty string, which CheckLimit writes into the field.
+        // Under a limit, an unknown type gives an empty string, which CheckLimit writes into the field.
         return "";
     }
 

@@ -65,6 +65,8 @@ public class InputEventTrigger : MonoBehaviour
 
         if(list != null)
         {
+            // A handler may add or remove handlers; this event still goes to each one that was there.
+            list = new List<LuaFunction>(list);
             for(int i = 0; i < list.Count; i++)
             {
                 list[i].Call(p1);
@@ -78,6 +80,8 @@ public class InputEventTrigger : MonoBehaviour
         dictEventFunc.TryGetValue(e, out list);
         if (list != null)
         {
+            // A handler may add or remove handlers; this event still goes to each one that was there.
+            list = new List<LuaFunction>(list);
             for (int i = 0; i < list.Count; i++)
             {
                 list[i].Call(p1, p2);

@@ -54,6 +54,10 @@ public class SceneComponentTests
         field.text = "abcdef";
         field.CheckLimit();
         Assert.Equal("abc", field.text);
+        // A characterLimit of 0 means no limit.
+        field.characterLimit = 0;
+        field.CheckLimit();
+        Assert.Equal("abc", field.text);
     }
 
     [Fact]
@@ -77,10 +81,16 @@ public class SceneComponentTests
             down, drag, click, scroll = record('down'), record('drag'), record('click'), record('scroll')");
         InputEventTrigger trigger = Example.Load<InputEventTrigger>("Trigger", c => { });
         trigger.AddEvent(2, lua.GetFunction("down"));
-        trigger.AddEvent(5, lua.GetFunction("drag"));
         trigger.AddEvent(4, lua.GetFunction("click"));
         trigger.AddEvent(7, lua.GetFunction("scroll"));
         Assert.Contains("Event Func Allready Exist", Host.Log(() => trigger.AddEvent(4, lua.GetFunction("click"))));
+        // A Drag handler before "drag" that removes itself at its first call: "drag" still gets that drag.
+        lua.BeginClass(typeof(Host), null, "Host");
+        lua.RegFunction("RemoveOnce", L => { trigger.RemoveEvent(5, lua.GetFunction("once")); return 0; });
+        lua.EndClass();
+        lua.DoString("function once() calls[#calls + 1] = 'once' Host.RemoveOnce() end");
+        trigger.AddEvent(5, lua.GetFunction("once"));
+        trigger.AddEvent(5, lua.GetFunction("drag"));
 
         void Frame(float x, bool pressed, float scroll = 0)
         {
@@ -94,7 +104,7 @@ public class SceneComponentTests
         Frame(35, false, 2);
         trigger.RemoveEvent(5, lua.GetFunction("drag"));
         Frame(40, true); Frame(60, true); Frame(60, false);
-        Assert.Equal("down 10 50;click 10 50;down 20 50;drag 10 0;drag 5 0;scroll 2;down 40 50",
+        Assert.Equal("down 10 50;click 10 50;down 20 50;once;drag 10 0;drag 5 0;scroll 2;down 40 50",
             lua.DoString("return table.concat(calls, ';')")[0]);
     }
 
