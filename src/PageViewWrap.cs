@@ -195,7 +195,7 @@ public class PageViewWrap
 			PageView obj2 = (PageView)obj;
 			// CheckDelegate turns a Lua function into Action<int>; plain assignment replaces every
 			// handler attached before, C# ones included.
-			Action<int> onPageChanged = (Action<int>)((object)ToLua.CheckDelegate<Action<int>>(L, 2));
+			Action<int> onPageChanged = (Action<int>)ToLua.CheckDelegate<Action<int>>(L, 2);
 			obj2.OnPageChanged = onPageChanged;
 			result = 0;
 		}
