@@ -39,19 +39,19 @@ public class CustomInputField : InputField
         // Every character counts at least 1, so more than characterLimit+1 characters can never
         // fit. Longer text is cut before measuring.
         string temp = text.Substring(0, text.Length < characterLimit + 1 ? text.Length : characterLimit + 1);
-        if (checkType == 1)
+        if (checkType == (int)SplitType.ASCII)
         {
             return SplitNameByASCII(temp);
         }
-        else if (checkType == 2)
+        else if (checkType == (int)SplitType.GB)
         {
             return SplitNameByGB(temp);
         }
-        else if (checkType == 3)
+        else if (checkType == (int)SplitType.Unicode)
         {
             return SplitNameByUnicode(temp);
         }
-        else if (checkType == 4)
+        else if (checkType == (int)SplitType.UTF8)
         {
             return SplitNameByUTF8(temp);
         }
