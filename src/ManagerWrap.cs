@@ -14,7 +14,6 @@ public class ManagerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -24,12 +23,11 @@ public class ManagerWrap
 			// non-Unity argument fails the cast and raises a Lua error.
 			bool b = obj == obj2;
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 }

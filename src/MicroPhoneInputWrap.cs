@@ -32,7 +32,6 @@ public class MicroPhoneInputWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int getInstance(IntPtr L)
 	{
-		int result;
 		try
 		{
 			// Static member: the script passes no self, so exactly zero arguments are accepted.
@@ -40,19 +39,17 @@ public class MicroPhoneInputWrap
 			MicroPhoneInput microPhoneInput = MicroPhoneInput.getInstance();
 			ToLua.Push(L, microPhoneInput);
 			// Returning 1 tells Lua that one value was pushed.
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int Awake(IntPtr L)
 	{
-		int result;
 		try
 		{
 			// The count includes self, so a colon-syntax call with no further arguments passes
@@ -61,132 +58,118 @@ public class MicroPhoneInputWrap
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			// Unity still calls Awake itself, so a call from a script makes it run again.
 			microPhoneInput.Awake();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
 			// Raises the exception in the script as a Lua error instead of letting it cross the
 			// native boundary.
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int StartRecord(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			microPhoneInput.StartRecord();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int StopRecord(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			microPhoneInput.StopRecord();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int PlayRecord(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			microPhoneInput.PlayRecord();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int GetAudioFromFileLenth(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			float audioFromFileLenth = microPhoneInput.GetAudioFromFileLenth();
 			LuaDLL.lua_pushnumber(L, audioFromFileLenth);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int GetSaveFilePath(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			MicroPhoneInput microPhoneInput = (MicroPhoneInput)ToLua.CheckObject<MicroPhoneInput>(L, 1);
 			string saveFilePath = microPhoneInput.GetSaveFilePath();
 			LuaDLL.lua_pushstring(L, saveFilePath);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int GetMicLength(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 0);
 			// Static again: zero arguments, and the result reaches the script as a Lua boolean.
 			bool b = MicroPhoneInput.GetMicLength();
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -194,13 +177,12 @@ public class MicroPhoneInputWrap
 			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			bool b = obj == obj2;
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -209,7 +191,6 @@ public class MicroPhoneInputWrap
 		// obj is set before the cast so the catch can report a nil target as an indexing error
 		// that names the field.
 		object obj = null;
-		int result;
 		try
 		{
 			// ToObject does no type check; a wrong type fails the cast below and is reported
@@ -219,39 +200,35 @@ public class MicroPhoneInputWrap
 			// AudioSource is sealed, so it can be pushed with its exact type's metatable and no
 			// runtime type lookup.
 			ToLua.PushSealed<AudioSource>(L, obj2);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index _audio on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index _audio on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_audio(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			AudioSource obj2 = ((MicroPhoneInput)obj).audio;
 			ToLua.PushSealed<AudioSource>(L, obj2);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index audio on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index audio on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set__audio(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -259,32 +236,29 @@ public class MicroPhoneInputWrap
 			// CheckObject raises unless argument 2 converts to AudioSource.
 			AudioSource audio = (AudioSource)ToLua.CheckObject(L, 2, typeof(AudioSource));
 			obj2._audio = audio;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index _audio on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index _audio on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_audio(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			MicroPhoneInput obj2 = (MicroPhoneInput)obj;
 			AudioSource audio = (AudioSource)ToLua.CheckObject(L, 2, typeof(AudioSource));
 			obj2.audio = audio;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index audio on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index audio on a nil value");
 		}
-		return result;
 	}
 }

@@ -21,26 +21,23 @@ public class NoticeControllerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int Init(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			NoticeController noticeController = (NoticeController)ToLua.CheckObject<NoticeController>(L, 1);
 			noticeController.Init();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
 			// Any failure becomes a Lua error in the calling script.
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int AddMessage(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -48,19 +45,17 @@ public class NoticeControllerWrap
 			// CheckString raises a Lua error when argument 2 is not a string.
 			string message = ToLua.CheckString(L, 2);
 			noticeController.AddMessage(message);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int Scrolling(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
@@ -69,19 +64,17 @@ public class NoticeControllerWrap
 			// how it runs.
 			IEnumerator o = noticeController.Scrolling();
 			ToLua.Push(L, o);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -90,12 +83,11 @@ public class NoticeControllerWrap
 			// Unity's == applies: a destroyed component equals nil.
 			bool b = obj == obj2;
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 }

@@ -25,7 +25,6 @@ public class PageViewWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int pageTo(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -34,19 +33,17 @@ public class PageViewWrap
 			// There is no range check here.
 			int to = (int)LuaDLL.luaL_checknumber(L, 2);
 			view.pageTo(to);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int OnBeginDrag(IntPtr L)
 	{
-		int result;
 		try
 		{
 			// Drag handlers take self plus a PointerEventData, so exactly 2 arguments; a script
@@ -55,57 +52,51 @@ public class PageViewWrap
 			PageView pageView = (PageView)ToLua.CheckObject<PageView>(L, 1);
 			PointerEventData eventData = (PointerEventData)ToLua.CheckObject<PointerEventData>(L, 2);
 			pageView.OnBeginDrag(eventData);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int OnEndDrag(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
 			PageView pageView = (PageView)ToLua.CheckObject<PageView>(L, 1);
 			PointerEventData eventData = (PointerEventData)ToLua.CheckObject<PointerEventData>(L, 2);
 			pageView.OnEndDrag(eventData);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int OnEndDrags(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
 			PageView pageView = (PageView)ToLua.CheckObject<PageView>(L, 1);
 			PointerEventData eventData = (PointerEventData)ToLua.CheckObject<PointerEventData>(L, 2);
 			pageView.OnEndDrags(eventData);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -114,20 +105,18 @@ public class PageViewWrap
 			// Unity's == compares object identity and treats a destroyed PageView as equal to nil.
 			bool b = obj == obj2;
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_OnPageChanged(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			// Getters check no argument count: the result of ToObject is cast directly, and any
@@ -135,60 +124,54 @@ public class PageViewWrap
 			obj = ToLua.ToObject(L, 1);
 			Action<int> o = ((PageView)obj).OnPageChanged;
 			ToLua.Push(L, o);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
 			// obj is passed so the handler can tell a nil target, reported with this message, from
 			// other failures.
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index OnPageChanged on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index OnPageChanged on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_smooting(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			float smooting = ((PageView)obj).smooting;
 			LuaDLL.lua_pushnumber(L, smooting);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index smooting on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index smooting on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_sensitivity(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			float sensitivity = ((PageView)obj).sensitivity;
 			LuaDLL.lua_pushnumber(L, sensitivity);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index sensitivity on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index sensitivity on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_OnPageChanged(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -197,20 +180,18 @@ public class PageViewWrap
 			// handler attached before, C# ones included.
 			Action<int> onPageChanged = (Action<int>)ToLua.CheckDelegate<Action<int>>(L, 2);
 			obj2.OnPageChanged = onPageChanged;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index OnPageChanged on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index OnPageChanged on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_smooting(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -218,32 +199,29 @@ public class PageViewWrap
 			// The Lua double is narrowed to float, so precision beyond about seven digits is lost.
 			float smooting = (float)LuaDLL.luaL_checknumber(L, 2);
 			pageView.smooting = smooting;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index smooting on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index smooting on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_sensitivity(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			PageView pageView = (PageView)obj;
 			float sensitivity = (float)LuaDLL.luaL_checknumber(L, 2);
 			pageView.sensitivity = sensitivity;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index sensitivity on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index sensitivity on a nil value");
 		}
-		return result;
 	}
 }

@@ -21,25 +21,22 @@ public class PanCameraWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int FixedUpdate(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			PanCamera panCamera = (PanCamera)ToLua.CheckObject<PanCamera>(L, 1);
 			panCamera.FixedUpdate();
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int SetCameraPosition(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -48,19 +45,17 @@ public class PanCameraWrap
 			// value do not move the camera.
 			Vector3 newCamraPos = ToLua.ToVector3(L, 2);
 			panCamera.SetCameraPosition(newCamraPos);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -69,20 +64,18 @@ public class PanCameraWrap
 			// Unity's == applies, so a destroyed PanCamera equals nil.
 			bool b = obj == obj2;
 			LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_ray(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			// obj is kept so a nil target is reported as indexing ray on nil rather than as a bare
@@ -92,59 +85,53 @@ public class PanCameraWrap
 			// Ray is a struct; the script receives a converted copy, so editing it does not change
 			// the field until it is set back through ray.
 			ToLua.Push(L, ray);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index ray on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index ray on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_canMove(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			bool canMove = ((PanCamera)obj).canMove;
 			LuaDLL.lua_pushboolean(L, canMove);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index canMove on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index canMove on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_ray(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			PanCamera obj2 = (PanCamera)obj;
 			Ray ray = ToLua.ToRay(L, 2);
 			obj2.ray = ray;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index ray on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index ray on a nil value");
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_canMove(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -152,12 +139,11 @@ public class PanCameraWrap
 			// luaL_checkboolean raises unless argument 2 is a Lua boolean.
 			bool canMove = LuaDLL.luaL_checkboolean(L, 2);
 			panCamera.canMove = canMove;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index canMove on a nil value");
+			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index canMove on a nil value");
 		}
-		return result;
 	}
 }
