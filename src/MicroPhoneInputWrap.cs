@@ -196,10 +196,10 @@ public class MicroPhoneInputWrap
 			// ToObject does no type check; a wrong type fails the cast below and is reported
 			// through the same handler.
 			obj = ToLua.ToObject(L, 1);
-			AudioSource obj2 = ((MicroPhoneInput)obj)._audio;
+			AudioSource audio = ((MicroPhoneInput)obj)._audio;
 			// AudioSource is sealed, so it can be pushed with its exact type's metatable and no
 			// runtime type lookup.
-			ToLua.PushSealed<AudioSource>(L, obj2);
+			ToLua.PushSealed<AudioSource>(L, audio);
 			return 1;
 		}
 		catch (Exception e)
@@ -215,8 +215,8 @@ public class MicroPhoneInputWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			AudioSource obj2 = ((MicroPhoneInput)obj).audio;
-			ToLua.PushSealed<AudioSource>(L, obj2);
+			AudioSource audio = ((MicroPhoneInput)obj).audio;
+			ToLua.PushSealed<AudioSource>(L, audio);
 			return 1;
 		}
 		catch (Exception e)
@@ -232,10 +232,10 @@ public class MicroPhoneInputWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			MicroPhoneInput obj2 = (MicroPhoneInput)obj;
+			MicroPhoneInput microPhoneInput = (MicroPhoneInput)obj;
 			// CheckObject raises unless argument 2 converts to AudioSource.
 			AudioSource audio = (AudioSource)ToLua.CheckObject(L, 2, typeof(AudioSource));
-			obj2._audio = audio;
+			microPhoneInput._audio = audio;
 			return 0;
 		}
 		catch (Exception e)
@@ -251,9 +251,9 @@ public class MicroPhoneInputWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			MicroPhoneInput obj2 = (MicroPhoneInput)obj;
+			MicroPhoneInput microPhoneInput = (MicroPhoneInput)obj;
 			AudioSource audio = (AudioSource)ToLua.CheckObject(L, 2, typeof(AudioSource));
-			obj2.audio = audio;
+			microPhoneInput.audio = audio;
 			return 0;
 		}
 		catch (Exception e)

@@ -62,8 +62,8 @@ public class NoticeControllerWrap
 			NoticeController noticeController = (NoticeController)ToLua.CheckObject<NoticeController>(L, 1);
 			// The enumerator goes back to the script; nothing here steps it, so the caller decides
 			// how it runs.
-			IEnumerator o = noticeController.Scrolling();
-			ToLua.Push(L, o);
+			IEnumerator scrolling = noticeController.Scrolling();
+			ToLua.Push(L, scrolling);
 			return 1;
 		}
 		catch (Exception e)

@@ -122,8 +122,8 @@ public class PageViewWrap
 			// Getters check no argument count: the result of ToObject is cast directly, and any
 			// failure, including a nil target, lands in the catch.
 			obj = ToLua.ToObject(L, 1);
-			Action<int> o = ((PageView)obj).OnPageChanged;
-			ToLua.Push(L, o);
+			Action<int> onPageChanged = ((PageView)obj).OnPageChanged;
+			ToLua.Push(L, onPageChanged);
 			return 1;
 		}
 		catch (Exception e)
@@ -175,11 +175,11 @@ public class PageViewWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			PageView obj2 = (PageView)obj;
+			PageView pageView = (PageView)obj;
 			// CheckDelegate turns a Lua function into Action<int>; plain assignment replaces every
 			// handler attached before, C# ones included.
 			Action<int> onPageChanged = (Action<int>)ToLua.CheckDelegate<Action<int>>(L, 2);
-			obj2.OnPageChanged = onPageChanged;
+			pageView.OnPageChanged = onPageChanged;
 			return 0;
 		}
 		catch (Exception e)

@@ -117,9 +117,9 @@ public class PanCameraWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			PanCamera obj2 = (PanCamera)obj;
+			PanCamera panCamera = (PanCamera)obj;
 			Ray ray = ToLua.ToRay(L, 2);
-			obj2.ray = ray;
+			panCamera.ray = ray;
 			return 0;
 		}
 		catch (Exception e)
