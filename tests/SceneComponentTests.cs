@@ -8,6 +8,31 @@ using Xunit;
 public class SceneComponentTests
 {
     [Fact]
+    public void LocalizeTextShowsTheKeysTextAtStart()
+    {
+        Host.Start();
+        Text title = Example.Load<LocalizeText>("Title", c => c.UIKey = "title", typeof(Text)).GetComponent<Text>();
+        Text start = Example.Load<LocalizeText>("Start", c => c.UIKey = "start", typeof(Text)).GetComponent<Text>();
+        Text authored = Example.Load<LocalizeText>("Authored", c => { }, typeof(Text)).GetComponent<Text>();
+        authored.text = "authored";
+        Host.Frames(1);
+        Assert.Equal("主菜单", title.text);
+        Assert.Equal("开始游戏", start.text);
+        Assert.Equal("authored", authored.text);
+    }
+
+    [Fact]
+    public void RawImageAnimationStepsTheSheetWithTime()
+    {
+        Host.Start();
+        RawImage image = Example.Load<RawImageAnimation>("Sheet", c => { }, typeof(RawImage)).GetComponent<RawImage>();
+        Host.Frames(1, 0.22f);
+        Assert.Equal(new Rect(0.25f, 0.5f, 0.25f, 0.25f), image.uvRect);
+        Host.Frames(1, 0.5f);
+        Assert.Equal(new Rect(0.25f, 0.75f, 0.25f, 0.25f), image.uvRect);
+    }
+
+    [Fact]
     public void BillboardFollowsItsRootFacesTheCameraAndTweens()
     {
         Host.Start();
